@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour
         {
             score++;
             scoOvertxt.text = "Time : " + score;
-            timer = 0;
+            timer -= 0.1f;
         }
     }
 

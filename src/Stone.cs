@@ -26,8 +26,8 @@ public class Stone : MonoBehaviour {
         if (other.tag != "Ground")
         {
             Instantiate(explosion, transform.position, transform.rotation);
-            // Sound may be cut short because the object is destroyed on the next line.
-            GetComponent<AudioSource>().Play();
+            // Played on its own object, since the rock is destroyed on the next line.
+            AudioSource.PlayClipAtPoint(GetComponent<AudioSource>().clip, transform.position);
             Destroy(gameObject);
             Destroy(other.gameObject);
             gameController.GameOver();

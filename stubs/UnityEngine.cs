@@ -138,10 +138,22 @@ namespace UnityEngine
     {
     }
 
+    public class AudioClip
+    {
+    }
+
     public class AudioSource : Component
     {
+        public AudioClip clip;
         public bool isPlaying;
         public void Play() => isPlaying = true;
+
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            var source = new GameObject { transform = { position = position } }.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.Play();
+        }
     }
 
     public class Material

@@ -51,7 +51,7 @@ public class GameTests
         Step("R");
         rock.position = Player.position;
         Assert.Equal("  ไอธรเกมส์แล่ววว|Press 'R' to Restart|Time : 0", Step(null, 0.1f));
-        Assert.True(Player == null && rock.GetComponent<AudioSource>().isPlaying);
+        Assert.True(Player == null && Application.scene.Last().GetComponent<AudioSource>().isPlaying);
         Step("R");
         Assert.Equal(("||Time : 0", music), (Step(), Get<EuroBeat>()));
     }
